@@ -291,6 +291,7 @@ namespace Kolokolchik
             //
             // меняем размеры контролов на основе размера формы
             //
+            if (dataGridView_table.ColumnCount < 4) return; // Mono масштабирует форму ещё в InitializeComponent, до колонок
             setUpDataGridsActualSize();
 
         }
