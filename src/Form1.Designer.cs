@@ -374,6 +374,7 @@ namespace Kolokolchik
             this.dataGridView_table.RowHeadersWidthSizeMode = System.Windows.Forms.DataGridViewRowHeadersWidthSizeMode.DisableResizing;
             this.dataGridView_table.RowTemplate.DefaultCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             this.dataGridView_table.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridView_table.StandardTab = true;
             this.dataGridView_table.Size = new System.Drawing.Size(609, 155);
             this.dataGridView_table.TabIndex = 1;
             this.dataGridView_table.CellMouseDoubleClick += new System.Windows.Forms.DataGridViewCellMouseEventHandler(this.DataGridViewTable_CellMouseDoubleClick);
@@ -403,6 +404,7 @@ namespace Kolokolchik
             this.dataGridView1.RowHeadersWidthSizeMode = System.Windows.Forms.DataGridViewRowHeadersWidthSizeMode.DisableResizing;
             this.dataGridView1.RowTemplate.DefaultCellStyle.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             this.dataGridView1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridView1.StandardTab = true;
             this.dataGridView1.Size = new System.Drawing.Size(609, 160);
             this.dataGridView1.TabIndex = 2;
             this.dataGridView1.LostFocus += new System.EventHandler(this.dataGridView1_LostFocus);

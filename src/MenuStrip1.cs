@@ -1442,7 +1442,7 @@ namespace Kolokolchik
                 //
                 // открыть ссылку в браузере
                 //
-                if (dataGridView1.Focused && String.Compare(e.KeyCode.ToString(), "Return") == 0)
+                if (dataGridView1.Focused && e.KeyCode == Keys.Return)
                 {
                     if (dataGridView1.SelectedRows.Count > 0)
                     {
@@ -1455,7 +1455,7 @@ namespace Kolokolchik
                 //
                 // двойное нажатие - Enter запуск какого либо задания
                 //
-                if (dataGridView_table.Focused && String.Compare(e.KeyCode.ToString(), "Return") == 0)
+                if (dataGridView_table.Focused && e.KeyCode == Keys.Return)
                 {
                     запуститьПринудительноToolStripMenuItem_Click(null, e);
                     e.Handled = true;
@@ -1518,7 +1518,7 @@ namespace Kolokolchik
             //
             // Запускает все задачи
             //
-            foreach (DataGridViewRow item in dataGridView_table.Rows)
+            foreach (DataGridViewRow item in new ArrayList(dataGridView_table.Rows)) // копия: таблица перерисовывается внутри цикла
             {
                 setDefiniteStateForSourceByName(item.Cells[0].Value.ToString(), "Play");
             }
@@ -1529,7 +1529,7 @@ namespace Kolokolchik
             //
             // Останавливает все задачи
             //
-            foreach (DataGridViewRow item in dataGridView_table.Rows)
+            foreach (DataGridViewRow item in new ArrayList(dataGridView_table.Rows)) // копия: таблица перерисовывается внутри цикла
             {
                 setDefiniteStateForSourceByName(item.Cells[0].Value.ToString(), "Pause");
             }

@@ -384,7 +384,7 @@ namespace Kolokolchik
 					this.textBox_target_name.Focus();
 				}
 			}
-			else if (String.Compare(keyData.ToString(), "Return") == 0)
+			else if (keyData == Keys.Return)
 			{
 				//load rule
 				if( this.button_Load.Focused || this.comboBox_Targets.Focused ) 
