@@ -1330,7 +1330,7 @@ namespace Kolokolchik
             try
             {
                 process.StartInfo.UseShellExecute = false;
-                process.StartInfo.FileName = "RegexTester.exe";
+                process.StartInfo.FileName = Path.GetFullPath("RegexTester.exe"); // из рабочей папки: Mono ищет только в PATH
                 process.StartInfo.CreateNoWindow = true;
                 process.Start();
             }
@@ -1496,7 +1496,7 @@ namespace Kolokolchik
                     {
                         int old_index = dgv.SelectedRows[0].Index;
                         int iter = dgv.SelectedRows[0].Index - 1;
-                        if (old_index >= 0 && old_index < dataGridView_table.Rows.Count)
+                        if (old_index >= 0 && old_index < dgv.Rows.Count)
                             dgv.Rows[old_index].Selected = false;
                         if (iter >= 0 && iter < dgv.Rows.Count)
                             dgv.Rows[iter].Selected = true;

@@ -158,7 +158,7 @@ namespace Kolokolchik
                 Url = "http://" + Url;
             }
             string URLBase = "http://";
-            URLBase += new Uri(Url).Host;
+            URLBase += new Uri(Url).Authority; // с портом: иначе страницы не на 80-м порту не имеют своих ссылок
             return URLBase;
         }
 
