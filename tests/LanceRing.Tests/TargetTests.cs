@@ -7,13 +7,16 @@ namespace LanceRing.Tests
 {
     public class TargetTests
     {
-        static void Fill(SettingsForm form, string name, string url, string regex, string frequency)
+        static void Fill(SettingsForm form, string name, string url, string regex, string frequency, bool enter = false)
         {
             App.Field<TextBox>(form, "textBox_target_name").Text = name;
             App.Field<TextBox>(form, "textBox_URL").Text = url;
             App.Field<TextBox>(form, "textBox_reg_content").Text = regex;
             App.Field<TextBox>(form, "textBox_freq_min").Text = frequency;
-            App.Field<Button>(form, "button_add_source").PerformClick();
+            if (enter) // Enter in a field saves too
+                App.Call(form, "ProcessDialogKey", Keys.Return);
+            else
+                App.Field<Button>(form, "button_add_source").PerformClick();
         }
 
         [Fact]
@@ -53,7 +56,7 @@ namespace LanceRing.Tests
                     Fill(form, "T", "", "x", "5");
                     Fill(form, "T", "not a url", "x", "5");
                     Fill(form, "T", "http://127.0.0.1:1/", "(unclosed", "5");
-                    Fill(form, "T", "http://127.0.0.1:1/", "x", "1.5");
+                    Fill(form, "T", "http://127.0.0.1:1/", "x", "1.5", enter: true);
                 });
                 app.Shortcut(Keys.F2);
 
