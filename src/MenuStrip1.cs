@@ -183,7 +183,10 @@ namespace Kolokolchik
         {
             // Hide main form when minimized
             if (FormWindowState.Minimized == WindowState)
+            {
+                WindowState = FormWindowState.Normal; // Mono не показывает снова окно, скрытое свернутым
                 Hide();
+            }
         }
 
         private void notifyIcon1_DoubleClick(object Sender, EventArgs e)
@@ -192,7 +195,7 @@ namespace Kolokolchik
             // Настройки двойного клика по иконке в трее
             //
             Activate();
-            if (WindowState == FormWindowState.Minimized)
+            if (WindowState == FormWindowState.Minimized || !Visible)
             {
                 Show();
                 WindowState = FormWindowState.Normal;
