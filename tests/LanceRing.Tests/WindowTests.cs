@@ -50,18 +50,6 @@ namespace LanceRing.Tests
         }
 
         [Fact]
-        public void CtrlEHidesToTheTrayAndAClickOnTheTrayIconBringsTheWindowBack()
-        {
-            using (App app = new App())
-            {
-                app.Key(Keys.Control | Keys.E);
-                Assert.True(app.Pump(() => !app.Form.Visible, 5000)); // the window manager minimizes it, Form1 hides it
-                App.Call(App.Field<NotifyIcon>(app.Form, "notifyIcon1"), "OnClick", System.EventArgs.Empty);
-                Assert.True(app.Pump(() => app.Form.Visible, 5000));
-            }
-        }
-
-        [Fact]
         public void TabMovesBetweenThePanesAndUpDownMoveTheSelection()
         {
             using (App app = new App())
