@@ -223,6 +223,7 @@ namespace Kolokolchik
                 row.Selected = false;
             }
             dataGridView1.Rows[0].Selected = true;
+            dataGridView1.Rows[0].DefaultCellStyle = new DataGridViewCellStyle(dataGridView1.Rows[0].DefaultCellStyle); // Mono дает всем строкам один стиль шаблона
             dataGridView1.Rows[0].DefaultCellStyle.BackColor = Color.Red;
             System.Media.SystemSounds.Exclamation.Play();
             dataGridView1.Focus();

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -22,16 +23,19 @@ namespace LanceRing.Tests
         }
 
         [Fact]
-        public void AClickOnARedResultOpensItsUrlAndClearsTheRed()
+        public void AClickOnARedResultOpensItsUrlAndClearsOnlyItsRed()
         {
             using (App app = new App())
             {
                 app.Form.myDelegate("http://127.0.0.1:1/found", "2", "now");
-                System.Drawing.Rectangle cell = app.Results.GetCellDisplayRectangle(0, 0, false);
+                app.Form.myDelegate("http://127.0.0.1:1/found", "3", "now");
+                Rectangle cell = app.Results.GetCellDisplayRectangle(0, 1, false);
                 App.Call(app.Results, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0));
                 Assert.True(app.Pump(() => app.Messages.Count == 2));
                 Assert.Equal(NoBrowser, app.Messages[1]);
-                Assert.Equal(System.Drawing.Color.White, app.Results.Rows[0].DefaultCellStyle.BackColor);
+                Assert.Equal(Color.Red, app.Results.Rows[0].DefaultCellStyle.BackColor);
+                app.Form.myDelegate("http://127.0.0.1:1/found", "4", "now"); // a new result leaves the opened row white
+                Assert.Equal(new[] { Color.Red, Color.Red, Color.White }, app.Results.Rows.Cast<DataGridViewRow>().Select(r => r.DefaultCellStyle.BackColor));
             }
         }
 
