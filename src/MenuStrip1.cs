@@ -537,7 +537,7 @@ namespace Kolokolchik
                     // т.к. без него мы сюда не попадем
                     if (!System.IO.File.Exists(sourcesFilename))
                     {
-                        numberOfWorkingThreads--;
+                        lock (lockerForNumberOfWorkingThreads) numberOfWorkingThreads--;
                         return;
                     }
                     //
@@ -546,7 +546,7 @@ namespace Kolokolchik
                     XmlTextReader reader = new XmlTextReader(sourcesFilename);
                     reader.XmlResolver = null;
 
-                    SettingsXmlDocument.Load(reader);
+                    using (reader) SettingsXmlDocument.Load(reader);
 
                     XmlElement RootNode = SettingsXmlDocument.DocumentElement;
                     reader.Close();
@@ -587,7 +587,7 @@ namespace Kolokolchik
                     // т.к. без него мы сюда не попадем
                     if (!System.IO.File.Exists(sourcesFilename))
                     {
-                        numberOfWorkingThreads--;
+                        lock (lockerForNumberOfWorkingThreads) numberOfWorkingThreads--;
                         return;
                     }
                     //
@@ -595,7 +595,7 @@ namespace Kolokolchik
                     //
                     XmlTextReader reader = new XmlTextReader(sourcesFilename);                    
                     reader.XmlResolver = null;
-                    SettingsXmlDocument.Load(reader);
+                    using (reader) SettingsXmlDocument.Load(reader);
                     XmlElement RootNode = SettingsXmlDocument.DocumentElement;
                     reader.Close();
                     String buffer = "//Target[name =\"";
@@ -674,7 +674,7 @@ namespace Kolokolchik
                         XmlTextReader reader = new XmlTextReader(sourcesFilename);
                         reader.XmlResolver = null;
 
-                        SettingsXmlDocument.Load(reader);
+                        using (reader) SettingsXmlDocument.Load(reader);
 
                         XmlElement RootNode = SettingsXmlDocument.DocumentElement;
                         reader.Close();
@@ -761,7 +761,7 @@ namespace Kolokolchik
                     XmlTextReader reader = new XmlTextReader(sourcesFilename);
                     reader.XmlResolver = null;
 
-                    SettingsXmlDocument.Load(reader);
+                    using (reader) SettingsXmlDocument.Load(reader);
 
                     XmlElement RootNode = SettingsXmlDocument.DocumentElement;
                     reader.Close();
@@ -797,7 +797,7 @@ namespace Kolokolchik
                     XmlTextReader reader = new XmlTextReader(sourcesFilename);
                     reader.XmlResolver = null;
 
-                    SettingsXmlDocument.Load(reader);
+                    using (reader) SettingsXmlDocument.Load(reader);
 
                     XmlElement RootNode = SettingsXmlDocument.DocumentElement;
                     reader.Close();
@@ -861,6 +861,7 @@ namespace Kolokolchik
                 String LogMessage = "Исключение в функции launchTargetCheck(...) для ";
                 LogMessage+=url;
                 MessageBox.Show(e.Message, LogMessage);
+                return null; // ошибка, а не ноль совпадений
             }
             return matches;
         }       
@@ -926,7 +927,7 @@ namespace Kolokolchik
                     XmlTextReader reader = new XmlTextReader(sourcesFilename);
                     reader.XmlResolver = null;
 
-                    SettingsXmlDocument.Load(reader);
+                    using (reader) SettingsXmlDocument.Load(reader);
 
                     RootNode = SettingsXmlDocument.DocumentElement;
                     reader.Close();
@@ -1004,7 +1005,7 @@ namespace Kolokolchik
                 {
                     ThreadStart delegateVariable = new ThreadStart(()=>checkTargetNode(sourceName));
                     thread = new Thread(delegateVariable);
-                    numberOfWorkingThreads++;
+                    lock (lockerForNumberOfWorkingThreads) numberOfWorkingThreads++;
                     thread.IsBackground = true;
                     semaphore = 2;
                     thread.Start();
@@ -1159,7 +1160,7 @@ namespace Kolokolchik
                     //
                     // Если у нас превышен лимит незапущенных заданий - говорим об этом пользователю
                     //
-                    if (numberOfWorkingThreads > maximumThreads)
+                    if (numberOfWorkingThreads >= maximumThreads)
                     {                       
                         MessageBox.Show("Сейчас уже задействовано максимально допустимое количество потоков. Повторите попытку позже");
                         return;
@@ -1228,7 +1229,7 @@ namespace Kolokolchik
                         XmlTextReader reader = new XmlTextReader(sourcesFilename);
                         reader.XmlResolver = null;
 
-                        SettingsXmlDocument.Load(reader);
+                        using (reader) SettingsXmlDocument.Load(reader);
 
                         XmlElement RootNode = SettingsXmlDocument.DocumentElement;
                         reader.Close();
@@ -1245,14 +1246,17 @@ namespace Kolokolchik
                 catch (XmlException ex)
                 {
                     MessageBox.Show(ex.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
                 }
                 catch (System.Xml.XPath.XPathException ex)
                 {
                     MessageBox.Show(ex.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message, "Ошибка", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
                 }
             }
             MessageBox.Show("Совпадения успешно обнулены");
@@ -1292,7 +1296,7 @@ namespace Kolokolchik
                                 XmlTextReader reader = new XmlTextReader(this.sourcesFilename);
                                 reader.XmlResolver = null;
 
-                                SettingsXmlDocument.Load(reader);
+                                using (reader) SettingsXmlDocument.Load(reader);
 
                                 XmlElement RootNode = SettingsXmlDocument.DocumentElement;
                                 reader.Close();

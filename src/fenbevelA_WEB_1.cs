@@ -181,7 +181,7 @@ namespace Kolokolchik
                 Uri baseUri = new Uri(ExtractDomainNameFromURL_Method1(pageUrl));
                 Uri fullUriOfPageUrl = new Uri(pageUrl);
                 
-                foreach (HtmlNode link in this.htmlDocAGI.DocumentNode.SelectNodes("//a[@href]"))
+                foreach (HtmlNode link in this.htmlDocAGI.DocumentNode.SelectNodes("//a[@href]") ?? new HtmlNodeCollection(null)) // без ссылок SelectNodes дает null
                 {
                     HtmlAttribute att = link.Attributes["href"];
                     if (att != null)
@@ -192,7 +192,8 @@ namespace Kolokolchik
                         String url__ = att.Value;
                         if (url__.StartsWith("javascript", StringComparison.InvariantCultureIgnoreCase) == false)
                         {
-                            Uri relative = new Uri(url__, UriKind.RelativeOrAbsolute);
+                            Uri relative;
+                            if (!Uri.TryCreate(url__, UriKind.RelativeOrAbsolute, out relative)) continue; // битая ссылка не обрывает сбор остальных
                             if (!relative.IsAbsoluteUri) relative = new Uri(fullUriOfPageUrl, relative);
 
                             if ((baseUri.IsBaseOf(relative)) && (!this.internalLinksCollection.Contains(relative.AbsoluteUri))) this.internalLinksCollection.Add(relative.AbsoluteUri);
@@ -228,11 +229,13 @@ namespace Kolokolchik
                 }
                 response.Close();
 
-                FileStream fs = new FileStream(saveto, FileMode.Create);
-                BinaryWriter bw = new BinaryWriter(fs);
-                bw.Write(bytes);
-                fs.Close();
-                bw.Close();
+                using (FileStream fs = new FileStream(saveto, FileMode.Create)) // закрывается и при ошибке записи
+                {
+                    BinaryWriter bw = new BinaryWriter(fs);
+                    bw.Write(bytes);
+                    fs.Close();
+                    bw.Close();
+                }
             }
             catch
             {
@@ -287,10 +290,10 @@ namespace Kolokolchik
                         if (!uriSrc.IsAbsoluteUri) uriSrc = new Uri(uriUrlBase, uriSrc);
 
                         fileExt = "";
-                        int posLastDot = uriSrc.ToString().LastIndexOf(".");
+                        int posLastDot = Path.GetFileName(uriSrc.AbsolutePath).LastIndexOf("."); // расширение только из имени файла, без хоста и запроса
                         if (posLastDot != -1)
                         {
-                            fileExt = CleanFileName5(uriSrc.ToString().Substring(posLastDot));
+                            fileExt = CleanFileName5(Path.GetFileName(uriSrc.AbsolutePath).Substring(posLastDot));
                         }
                         String fullPath2SaveImage = folderName;
                         fullPath2SaveImage += title;

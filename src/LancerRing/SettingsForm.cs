@@ -53,7 +53,7 @@ namespace Kolokolchik
 			{
 				XmlTextReader reader = new XmlTextReader(f.sourcesFilename);
 				reader.XmlResolver = null;
-				SettingsXmlDocument.Load(reader);
+				using (reader) SettingsXmlDocument.Load(reader);
 				root = SettingsXmlDocument.DocumentElement;
 				reader.Close();
 			}
@@ -86,7 +86,7 @@ namespace Kolokolchik
 				{
 					XmlTextReader reader = new XmlTextReader(f.sourcesFilename);
 					reader.XmlResolver = null;
-					SettingsXmlDocument.Load(reader);
+					using (reader) SettingsXmlDocument.Load(reader);
 					XmlElement root = SettingsXmlDocument.DocumentElement;
 					reader.Close();
 					XmlNodeList nodeList;
@@ -186,7 +186,7 @@ namespace Kolokolchik
 			{
 				XmlTextReader reader = new XmlTextReader(f.sourcesFilename);
 				reader.XmlResolver = null;
-				SettingsXmlDocument.Load(reader);
+				using (reader) SettingsXmlDocument.Load(reader);
 				root = SettingsXmlDocument.DocumentElement;
 				reader.Close();
 			}
@@ -292,7 +292,7 @@ namespace Kolokolchik
 				{
 					XmlTextReader reader = new XmlTextReader(f.sourcesFilename);
 					reader.XmlResolver = null;
-					SettingsXmlDocument.Load(reader);
+					using (reader) SettingsXmlDocument.Load(reader);
 					root = SettingsXmlDocument.DocumentElement;
 					reader.Close();
 
@@ -398,7 +398,7 @@ namespace Kolokolchik
 			}
 			else
 			{
-				base.ProcessDialogKey (keyData);
+				return base.ProcessDialogKey (keyData);
 			}
 			return false;
 		}
