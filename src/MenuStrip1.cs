@@ -650,6 +650,11 @@ namespace Kolokolchik
                 String MessageParam1 = sourceName;
                 MessageParam1 += " :Исключение в checkTargetNode(...)";
                 MessageBox.Show(e.Message, MessageParam1);
+                lock (lockerForNumberOfWorkingThreads)
+                {
+                    // поток отработал и при исключении: иначе таймер больше ничего не запустит
+                    numberOfWorkingThreads--;
+                }
             }
         }
 

@@ -157,7 +157,7 @@ namespace Kolokolchik
             {
                 Url = "http://" + Url;
             }
-            string URLBase = "http://";
+            string URLBase = new Uri(Url).Scheme + "://"; // схема самой страницы: иначе у https-страниц нет своих ссылок
             URLBase += new Uri(Url).Authority; // с портом: иначе страницы не на 80-м порту не имеют своих ссылок
             return URLBase;
         }
@@ -224,7 +224,9 @@ namespace Kolokolchik
                 Byte[] bytes;
                 using (BinaryReader br = new BinaryReader(stream))
                 {
-                    bytes = br.ReadBytes(500000);
+                    MemoryStream wholeImage = new MemoryStream(); // картинка целиком, какого бы размера она ни была
+                    br.BaseStream.CopyTo(wholeImage);
+                    bytes = wholeImage.ToArray();
                     br.Close();
                 }
                 response.Close();

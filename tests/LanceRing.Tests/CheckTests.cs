@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -58,6 +59,22 @@ namespace LanceRing.Tests
                 Assert.Contains("Произошла ошибка при получении " + url, app.Log);
                 Assert.Equal(0, app.Results.RowCount);
                 Assert.True(Form1.isInt(app.TargetValue("First", "lastLaunchTime")));
+            }
+        }
+
+        [Fact]
+        public void ACheckThatThrowsFreesItsThreadForTheTimer()
+        {
+            using (TestServer site = new TestServer(App.Page(1)))
+            using (App app = new App(App.Sources(App.Target("First", site.Url))))
+            {
+                File.WriteAllText(Path.Combine(app.Folder, "sources.xml"), "<Targets><Target>broken");
+                app.Targets.Rows[0].Selected = true;
+                app.Click("запуститьПринудительноToolStripMenuItem");
+                Assert.Equal(0, app.Working);
+                File.WriteAllText(Path.Combine(app.Folder, "sources.xml"), App.Sources(App.Target("First", site.Url, state: "Play")));
+                Assert.True(app.Pump(() => site.Requests == 1 && app.Working == 0));
+                Assert.Equal(2, app.Messages.Count); // the demo notice and the check's exception
             }
         }
 

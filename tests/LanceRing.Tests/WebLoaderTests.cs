@@ -28,6 +28,10 @@ namespace LanceRing.Tests
                 Assert.True(loader.LoadPageHttpWebRequest(site.Url + "dir/page", "GET", ""));
                 Assert.Equal(0, loader.harvestInnerLinks(site.Url + "dir/page").errNum);
                 Assert.Equal(new[] { site.Url + "a", site.Url + "dir/b?x=1" }, loader.getInnerLinks());
+
+                loader.getNodeCollectionFromStringByXPATH("<a href='/a'>a</a><a href='http://secure.example/b'>b</a>", "//a");
+                Assert.Equal(0, loader.harvestInnerLinks("https://secure.example/dir/page").errNum);
+                Assert.Equal(new[] { "https://secure.example/a" }, loader.getInnerLinks());
             }
         }
 
@@ -49,6 +53,10 @@ namespace LanceRing.Tests
                 string saved = fenbevelA_WEB_1.saveImages(page, folder, images.Url, "a/b");
                 Assert.Equal("<p><img src=\"/img/a_b_1.png\" alt=\"cat\"></p>", saved);
                 Assert.Equal("image bytes", File.ReadAllText(folder + "a_b_1.png"));
+
+                images.Page = new string('x', 600000); // a large image is saved whole
+                fenbevelA_WEB_1.saveImages(page, folder, images.Url, "big");
+                Assert.Equal(600000, new FileInfo(folder + "big_1.png").Length);
                 Directory.Delete(folder, true);
             }
         }
