@@ -549,7 +549,6 @@ namespace Kolokolchik
                     using (reader) SettingsXmlDocument.Load(reader);
 
                     XmlElement RootNode = SettingsXmlDocument.DocumentElement;
-                    reader.Close();
 
                     String buffer = "//Target[name =\"";
                     buffer += sourceName;
@@ -597,7 +596,6 @@ namespace Kolokolchik
                     reader.XmlResolver = null;
                     using (reader) SettingsXmlDocument.Load(reader);
                     XmlElement RootNode = SettingsXmlDocument.DocumentElement;
-                    reader.Close();
                     String buffer = "//Target[name =\"";
                     buffer += sourceName;
                     buffer += "\" ]";
@@ -682,7 +680,6 @@ namespace Kolokolchik
                         using (reader) SettingsXmlDocument.Load(reader);
 
                         XmlElement RootNode = SettingsXmlDocument.DocumentElement;
-                        reader.Close();
 
                         XmlNodeList nodeList = RootNode.GetElementsByTagName("Target");
 
@@ -769,7 +766,6 @@ namespace Kolokolchik
                     using (reader) SettingsXmlDocument.Load(reader);
 
                     XmlElement RootNode = SettingsXmlDocument.DocumentElement;
-                    reader.Close();
                     String buffer = "//Target[name='";
                     buffer += name;
                     buffer += "']";
@@ -805,7 +801,6 @@ namespace Kolokolchik
                     using (reader) SettingsXmlDocument.Load(reader);
 
                     XmlElement RootNode = SettingsXmlDocument.DocumentElement;
-                    reader.Close();
                     String buffer = "//Target[name='";
                     buffer += name;
                     buffer += "']";
@@ -935,7 +930,6 @@ namespace Kolokolchik
                     using (reader) SettingsXmlDocument.Load(reader);
 
                     RootNode = SettingsXmlDocument.DocumentElement;
-                    reader.Close();
                     XmlNodeList nodeList = RootNode.GetElementsByTagName("Target");
                     //
                     // Получаем актуальное число минут с 1970 года
@@ -1237,7 +1231,6 @@ namespace Kolokolchik
                         using (reader) SettingsXmlDocument.Load(reader);
 
                         XmlElement RootNode = SettingsXmlDocument.DocumentElement;
-                        reader.Close();
 
                         XmlNodeList nodeList = RootNode.GetElementsByTagName("lastTimeFoundEntries");
 
@@ -1304,7 +1297,6 @@ namespace Kolokolchik
                                 using (reader) SettingsXmlDocument.Load(reader);
 
                                 XmlElement RootNode = SettingsXmlDocument.DocumentElement;
-                                reader.Close();
                                 String buffer = "//Target[name='";
                                 buffer += name;
                                 buffer += "']";

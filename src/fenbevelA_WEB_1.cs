@@ -225,7 +225,7 @@ namespace Kolokolchik
                 using (BinaryReader br = new BinaryReader(stream))
                 {
                     MemoryStream wholeImage = new MemoryStream(); // картинка целиком, какого бы размера она ни была
-                    br.BaseStream.CopyTo(wholeImage);
+                    stream.CopyTo(wholeImage);
                     bytes = wholeImage.ToArray();
                     br.Close();
                 }

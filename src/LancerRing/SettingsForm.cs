@@ -55,7 +55,6 @@ namespace Kolokolchik
 				reader.XmlResolver = null;
 				using (reader) SettingsXmlDocument.Load(reader);
 				root = SettingsXmlDocument.DocumentElement;
-				reader.Close();
 			}
 			else
 			{
@@ -88,7 +87,6 @@ namespace Kolokolchik
 					reader.XmlResolver = null;
 					using (reader) SettingsXmlDocument.Load(reader);
 					XmlElement root = SettingsXmlDocument.DocumentElement;
-					reader.Close();
 					XmlNodeList nodeList;
 					XmlNode node1 = null;
 					nodeList = root.GetElementsByTagName("Target");
@@ -188,7 +186,6 @@ namespace Kolokolchik
 				reader.XmlResolver = null;
 				using (reader) SettingsXmlDocument.Load(reader);
 				root = SettingsXmlDocument.DocumentElement;
-				reader.Close();
 			}
 			else
 			{
@@ -294,7 +291,6 @@ namespace Kolokolchik
 					reader.XmlResolver = null;
 					using (reader) SettingsXmlDocument.Load(reader);
 					root = SettingsXmlDocument.DocumentElement;
-					reader.Close();
 
 					foundNode = findTargetNode(root, targetName);
 					if (foundNode == null)
