@@ -14,7 +14,7 @@ namespace Kolokolchik
         private void button_Activate_Click(object sender, EventArgs e)
         {
             richTextBox_result.Text = "";
-            fenbevelA_WEB_1 kol = new fenbevelA_WEB_1();
+            WebLoader webLoader = new WebLoader();
 
             if (String.IsNullOrEmpty(textBox_WMPurse.Text.Trim()))
             {
@@ -38,12 +38,12 @@ namespace Kolokolchik
             data += Uri.EscapeDataString(textBox_Dealer.Text.Trim());
             
 
-            if ( !kol.LoadPageHttpWebRequest( "http://activation.example/activate.php" , "POST" ,  data , "Mozilla/4.0 (compatible; MSIE 6.0; America Online Browser 1.1; rev1.1; Windows NT 5.1;)" , null ) )
+            if ( !webLoader.LoadPageHttpWebRequest( "http://activation.example/activate.php" , "POST" ,  data , "Mozilla/4.0 (compatible; MSIE 6.0; America Online Browser 1.1; rev1.1; Windows NT 5.1;)" , null ) )
             {
                 MessageBox.Show("Ошибка при отправке запроса на активацию. Проверьте свое интернет соединение или свяжитесь с автором программы по ICQ 100000001");
             }
 
-            richTextBox_result.Text = kol.getResponseHTML();
+            richTextBox_result.Text = webLoader.getResponseHTML();
         }
 
         private void ActivationDialog_Load(object sender, EventArgs e)

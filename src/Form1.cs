@@ -821,7 +821,7 @@ namespace Kolokolchik
             bool loadResult = false;
             try
             {
-                fenbevelA_WEB_1 WebLoader = new fenbevelA_WEB_1();
+                WebLoader webLoader = new WebLoader();
                 // вобщем накручиваем проверку прокси до 5-и попыток
                 // если только он настроен
                 for (int i = 0; i < maxProxyFailed; i++)
@@ -832,10 +832,10 @@ namespace Kolokolchik
                     {
                         // выводим в лог окно сообщешние об этом
                         this.Invoke(myDelegateLogout, new object[] { "Используем прокси " + proxy.Address.ToString(), false });
-                        WebLoader.ClearProxies();
-                        WebLoader.AddProxy(proxy);
+                        webLoader.ClearProxies();
+                        webLoader.AddProxy(proxy);
                     }
-                    loadResult = WebLoader.LoadPageHttpWebRequest(url, "GET", "", userAgent, null);
+                    loadResult = webLoader.LoadPageHttpWebRequest(url, "GET", "", userAgent, null);
                     // конец процесса бурения дырок если удачно распарсили страницу
                     // или если нет прокси в настройках                    
                     if (loadResult || proxy == null)
@@ -845,7 +845,7 @@ namespace Kolokolchik
                 {
                     return null;
                 }
-                string tmp = WebLoader.getResponseHTML();                
+                string tmp = webLoader.getResponseHTML();                
 
                 //----------Выполняем применение регулярки для выдергивания ссылок--------------------
                 Match[] results = FindSubstrings(tmp, regexp, false);

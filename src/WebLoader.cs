@@ -10,7 +10,7 @@ using System.Management;
 
 namespace Kolokolchik
 {
-    public class fenbevelA_WEB_1
+    public class WebLoader
     {
         private List<WebProxy> proxyCollection;
         private List<string> internalLinksCollection;
@@ -27,7 +27,7 @@ namespace Kolokolchik
         }
 
         //Constructor
-        public fenbevelA_WEB_1()
+        public WebLoader()
         {
             this.responseHTML = "";
 
