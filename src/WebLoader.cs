@@ -150,7 +150,7 @@ namespace Kolokolchik
             return internalLinksCollection;
         }
 
-        private static String ExtractDomainNameFromURL_Method1(string Url)
+        private static String ExtractDomainNameFromURL(string Url)
         {
             //http://stackoverflow.com/questions/9510988/pulling-the-domain-from-a-url
             if (!Url.Contains("://"))
@@ -178,7 +178,7 @@ namespace Kolokolchik
             try
             {
                 //http://stackoverflow.com/questions/251077/how-can-i-generate-an-absolute-url-from-a-relative-one-using-the-htmlagilitypack
-                Uri baseUri = new Uri(ExtractDomainNameFromURL_Method1(pageUrl));
+                Uri baseUri = new Uri(ExtractDomainNameFromURL(pageUrl));
                 Uri fullUriOfPageUrl = new Uri(pageUrl);
                 
                 foreach (HtmlNode link in this.htmlDocAGI.DocumentNode.SelectNodes("//a[@href]") ?? new HtmlNodeCollection(null)) // без ссылок SelectNodes дает null
@@ -189,11 +189,11 @@ namespace Kolokolchik
 
                         //http://stackoverflow.com/questions/1960403/determine-if-a-uri-is-fully-qualified
                         //http://stackoverflow.com/questions/251077/how-can-i-generate-an-absolute-url-from-a-relative-one-using-the-htmlagilitypack
-                        String url__ = att.Value;
-                        if (url__.StartsWith("javascript", StringComparison.InvariantCultureIgnoreCase) == false)
+                        String href = att.Value;
+                        if (href.StartsWith("javascript", StringComparison.InvariantCultureIgnoreCase) == false)
                         {
                             Uri relative;
-                            if (!Uri.TryCreate(url__, UriKind.RelativeOrAbsolute, out relative)) continue; // битая ссылка не обрывает сбор остальных
+                            if (!Uri.TryCreate(href, UriKind.RelativeOrAbsolute, out relative)) continue; // битая ссылка не обрывает сбор остальных
                             if (!relative.IsAbsoluteUri) relative = new Uri(fullUriOfPageUrl, relative);
 
                             if ((baseUri.IsBaseOf(relative)) && (!this.internalLinksCollection.Contains(relative.AbsoluteUri))) this.internalLinksCollection.Add(relative.AbsoluteUri);
@@ -222,12 +222,11 @@ namespace Kolokolchik
                 WebResponse response = req.GetResponse();
                 Stream stream = response.GetResponseStream();
                 Byte[] bytes;
-                using (BinaryReader br = new BinaryReader(stream))
+                using (stream)
                 {
                     MemoryStream wholeImage = new MemoryStream(); // картинка целиком, какого бы размера она ни была
                     stream.CopyTo(wholeImage);
                     bytes = wholeImage.ToArray();
-                    br.Close();
                 }
                 response.Close();
 
@@ -252,7 +251,7 @@ namespace Kolokolchik
         {
             try
             {
-                title = CleanFileName5(title);
+                title = CleanFileName(title);
                 if (!Directory.Exists(folderName))
                 {
                     Directory.CreateDirectory(folderName);
@@ -278,7 +277,7 @@ namespace Kolokolchik
                 {
 
                     GroupCollection grpMatch = m.Groups;
-                    String curResult = grpMatch[0].Value.ToString();
+                    String curResult = grpMatch[0].Value;
 
                     Match m_SrcValue = rSrcValue.Match(curResult);
                     origSrc = m_SrcValue.Groups[1].ToString();
@@ -295,7 +294,7 @@ namespace Kolokolchik
                         int posLastDot = Path.GetFileName(uriSrc.AbsolutePath).LastIndexOf("."); // расширение только из имени файла, без хоста и запроса
                         if (posLastDot != -1)
                         {
-                            fileExt = CleanFileName5(Path.GetFileName(uriSrc.AbsolutePath).Substring(posLastDot));
+                            fileExt = CleanFileName(Path.GetFileName(uriSrc.AbsolutePath).Substring(posLastDot));
                         }
                         String fullPath2SaveImage = folderName;
                         fullPath2SaveImage += title;
@@ -327,7 +326,7 @@ namespace Kolokolchik
 
         }//saveImages
 
-        public static String CleanFileName5(String filename)//other variants http://stackoverflow.com/questions/309485/c-sharp-sanitize-file-name
+        public static String CleanFileName(String filename)//other variants http://stackoverflow.com/questions/309485/c-sharp-sanitize-file-name
         {
             var fileName = filename;
 
@@ -338,7 +337,7 @@ namespace Kolokolchik
             }
 
             return fileName;
-        }//CleanFileName5
+        }//CleanFileName
 
         public String getCookieCollectionInfo()
         {
@@ -377,44 +376,44 @@ namespace Kolokolchik
             responseHTML = "";
             try
             {
-                HttpWebRequest webClient = (HttpWebRequest)WebRequest.Create(URL);
-                webClient.Accept = "text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8;";
-                webClient.AllowAutoRedirect = true;
-                webClient.UserAgent = userAgent;
-                webClient.Timeout = 10000; //10 sec app
-                webClient.Method = method;
+                HttpWebRequest webRequest = (HttpWebRequest)WebRequest.Create(URL);
+                webRequest.Accept = "text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8;";
+                webRequest.AllowAutoRedirect = true;
+                webRequest.UserAgent = userAgent;
+                webRequest.Timeout = 10000; //10 sec app
+                webRequest.Method = method;
 
                 if (cookieCont == null)
                 {
-                    webClient.CookieContainer = new CookieContainer();
+                    webRequest.CookieContainer = new CookieContainer();
                 }
                 else
                 {
-                    webClient.CookieContainer = cookieCont;
+                    webRequest.CookieContainer = cookieCont;
                 }
 
-                if (proxyCollection.Count > 0) webClient.Proxy = this.proxyCollection[0];//try first proxy                    
+                if (proxyCollection.Count > 0) webRequest.Proxy = this.proxyCollection[0];//try first proxy                    
 
-                if (this.cookieRepositary != null) webClient.CookieContainer.Add(this.cookieRepositary);
+                if (this.cookieRepositary != null) webRequest.CookieContainer.Add(this.cookieRepositary);
 
                 //REQ DATA POST FOR FORM (if)
-                if (webClient.Method == "POST")
+                if (webRequest.Method == "POST")
                 {
-                    webClient.ContentType = "application/x-www-form-urlencoded";
+                    webRequest.ContentType = "application/x-www-form-urlencoded";
 
                     ASCIIEncoding enc = new ASCIIEncoding();
 
                     byte[] postBytes = enc.GetBytes(postData);
-                    webClient.ContentLength = postBytes.Length;
+                    webRequest.ContentLength = postBytes.Length;
 
-                    //можно использовать этот стрим, можно вставить запрос в тело самого webClient
-                    Stream ps = webClient.GetRequestStream();
+                    //можно использовать этот стрим, можно вставить запрос в тело самого webRequest
+                    Stream ps = webRequest.GetRequestStream();
 
                     ps.Write(postBytes, 0, postBytes.Length);
                     ps.Close();
                 }
 
-                HttpWebResponse webResp = (HttpWebResponse)webClient.GetResponse();
+                HttpWebResponse webResp = (HttpWebResponse)webRequest.GetResponse();
 
                 if (webResp.StatusCode == HttpStatusCode.OK)
                 {
