@@ -225,9 +225,7 @@ namespace Kolokolchik
             // очиститьЛогToolStripMenuItem1
             // 
             this.очиститьЛогToolStripMenuItem1.Name = "очиститьЛогToolStripMenuItem1";
-            this.очиститьЛогToolStripMenuItem1.ShortcutKeys = ((System.Windows.Forms.Keys)((((System.Windows.Forms.Keys.RButton | System.Windows.Forms.Keys.MButton | System.Windows.Forms.Keys.Back)
-                        | System.Windows.Forms.Keys.Space)
-                        | System.Windows.Forms.Keys.Shift)));
+            this.очиститьЛогToolStripMenuItem1.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Delete)));
             this.очиститьЛогToolStripMenuItem1.Size = new System.Drawing.Size(295, 22);
             this.очиститьЛогToolStripMenuItem1.Text = "Очистить лог";
             this.очиститьЛогToolStripMenuItem1.Click += new System.EventHandler(this.очиститьЛогToolStripMenuItem1_Click);
@@ -235,9 +233,7 @@ namespace Kolokolchik
             // очиститьОкноРезультатовToolStripMenuItem
             // 
             this.очиститьОкноРезультатовToolStripMenuItem.Name = "очиститьОкноРезультатовToolStripMenuItem";
-            this.очиститьОкноРезультатовToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((((System.Windows.Forms.Keys.RButton | System.Windows.Forms.Keys.MButton | System.Windows.Forms.Keys.Back)
-                        | System.Windows.Forms.Keys.Space)
-                        | System.Windows.Forms.Keys.Alt)));
+            this.очиститьОкноРезультатовToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Alt | System.Windows.Forms.Keys.Delete)));
             this.очиститьОкноРезультатовToolStripMenuItem.Size = new System.Drawing.Size(295, 22);
             this.очиститьОкноРезультатовToolStripMenuItem.Text = "Очистить окно результатов";
             this.очиститьОкноРезультатовToolStripMenuItem.Click += new System.EventHandler(this.очиститьОкноРезультатовToolStripMenuItem_Click);

@@ -1418,7 +1418,7 @@ namespace Kolokolchik
                 //
                 // табуляция
                 //
-                if (String.Compare(e.KeyCode.ToString(), "Tab") == 0)
+                if (e.KeyCode == Keys.Tab)
                 {
                     if (dataGridView_table.Focused)
                         dataGridView1.Focus();
@@ -1432,14 +1432,14 @@ namespace Kolokolchik
                 //
                 // стоп
                 //
-                if (String.Compare(e.KeyCode.ToString(), "Escape") == 0)
+                if (e.KeyCode == Keys.Escape)
                 {
                     выйтиToolStripMenuItem1_Click(null, e);
                 }
                 //
                 // Ctrl + E - свернуть в трей
                 //
-                if (String.Compare(e.KeyCode.ToString(), "E") == 0 && e.Control == true)
+                if (e.KeyCode == Keys.E && e.Control == true)
                 {
                     WindowState = FormWindowState.Minimized;
                     e.Handled = true;
@@ -1473,7 +1473,7 @@ namespace Kolokolchik
                     dgv = dataGridView1;
                 else
                     dgv = dataGridView_table;
-                if (String.Compare(e.KeyCode.ToString(), "Down") == 0)
+                if (e.KeyCode == Keys.Down)
                 {
                     // контроль нажатий когда выделен лог рич текст бокс
                     if (richTextBox_Logs.Focused)
@@ -1492,7 +1492,7 @@ namespace Kolokolchik
                             dgv.Rows[0].Selected = true;
                     e.Handled = true;
                 }
-                else if (String.Compare(e.KeyCode.ToString(), "Up") == 0)
+                else if (e.KeyCode == Keys.Up)
                 {
                     // контроль нажатий когда выделен лог рич текст бокс
                     if (richTextBox_Logs.Focused)

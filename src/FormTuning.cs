@@ -66,7 +66,7 @@ namespace Kolokolchik
 
 		protected override bool ProcessDialogKey(Keys keyData)
 		{
-			if (String.Compare(keyData.ToString(), "Escape") == 0)
+			if (keyData == Keys.Escape)
 			{
 				this.Close();
 				return false;

@@ -344,12 +344,12 @@ namespace Kolokolchik
 
 		protected override bool ProcessDialogKey(Keys keyData)
 		{
-			if( String.Compare(keyData.ToString(), "Escape") == 0)
+			if (keyData == Keys.Escape)
 			{
 				this.Close();
 				return false;
 			}
-			else if (String.Compare(keyData.ToString(), "Tab") == 0)
+			else if (keyData == Keys.Tab)
 			{
 				if( this.textBox_target_name.Focused )
 				{
