@@ -33,7 +33,7 @@ namespace Kolokolchik
             data += "&email=";
             data += Uri.EscapeDataString(textBox_email.Text.Trim());
             data += "&cpuID=";
-            data += Kolokolchik.UniParserGeneral.CPUInfo();
+            data += UniParserGeneral.CPUInfo();
             data += "&agent=";
             data += Uri.EscapeDataString(textBox_Dealer.Text.Trim());
             

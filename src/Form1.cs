@@ -98,7 +98,7 @@ namespace Kolokolchik
             notifyIcon1.ContextMenu = this.contextMenu1;
             notifyIcon1.Text = "LanceRing";
             notifyIcon1.Visible = true;
-            notifyIcon1.Click += new System.EventHandler(notifyIcon1_DoubleClick);
+            notifyIcon1.Click += new System.EventHandler(notifyIcon1_Click);
 
             InitializeComponent();
 
@@ -189,10 +189,10 @@ namespace Kolokolchik
             }
         }
 
-        private void notifyIcon1_DoubleClick(object Sender, EventArgs e)
+        private void notifyIcon1_Click(object Sender, EventArgs e)
         {
             //
-            // Настройки двойного клика по иконке в трее
+            // Настройки клика по иконке в трее
             //
             Activate();
             if (WindowState == FormWindowState.Minimized || !Visible)
@@ -414,7 +414,7 @@ namespace Kolokolchik
             // проверяем корректное ли регулярное выражение или нет
             try
             {
-                Regex re = new Regex(regex);
+                new Regex(regex);
             }
             catch
             {
@@ -444,25 +444,21 @@ namespace Kolokolchik
                     re += re_tag_tmp + "|" + re_tag_open + "|" + re_tag_close;
                 }
             }
+            Regex re_tags_regex = new Regex(re_tags);
+            MatchCollection tags = re_tags_regex.Matches(str);
+            if (re != "")
             {
-                Regex re_tags_regex = new Regex(re_tags);
+                foreach (Match tag in tags)
                 {
-                    MatchCollection tags = re_tags_regex.Matches(str);
-                    if (re != "")
-                    {
-                        foreach (Match tag in tags)
-                        {
-                            Regex preserve_tag_regex = new Regex(re);
-                            Match preserve_tag_match = preserve_tag_regex.Match(tag.Value);
-                            if (!preserve_tag_match.Success)
-                                str = str.Replace(tag.Value, "");
-                        }
-                    }
-                    else str = re_tags_regex.Replace(str, "");
-
-                    return str;
+                    Regex preserve_tag_regex = new Regex(re);
+                    Match preserve_tag_match = preserve_tag_regex.Match(tag.Value);
+                    if (!preserve_tag_match.Success)
+                        str = str.Replace(tag.Value, "");
                 }
             }
+            else str = re_tags_regex.Replace(str, "");
+
+            return str;
         }
 
         private void LogOut(string log, bool erase = false)
@@ -845,10 +841,9 @@ namespace Kolokolchik
                 {
                     return null;
                 }
-                string tmp = webLoader.getResponseHTML();                
 
                 //----------Выполняем применение регулярки для выдергивания ссылок--------------------
-                Match[] results = FindSubstrings(tmp, regexp, false);
+                Match[] results = FindSubstrings(webLoader.getResponseHTML(), regexp, false);
                 
                 for (int counter = 0; counter < results.Length; counter++)
                 {
@@ -869,7 +864,6 @@ namespace Kolokolchik
         private void timer1_Tick(object sender, EventArgs e)
         {
             Thread thread;
-            String buffer="";
             List<String> threadNamesForTimer = new List<String>();
             XmlNode lastLaunch = null;
             XmlNode frequency = null;
@@ -904,12 +898,9 @@ namespace Kolokolchik
                 }
                 lock (lockerForNumberOfWorkingThreads)
                 {
-                    buffer = "numberOfWorkingThreads = ";
-                    buffer += numberOfWorkingThreads.ToString();
                     // если есть работающие потоки - сразу выходим
                     if (numberOfWorkingThreads > 0)
                     {
-                        buffer = "- RETURN";
                         return;
                     }
                 } // lock (lockerForNumberOfWorkingThreads)
@@ -1031,8 +1022,7 @@ namespace Kolokolchik
                     if (fileSettings != null)
                         buffer = fileSettings["Useragents"].ToString();
                     
-                    string userAgentsStr = buffer;
-                    string[] allUserAgents = userAgentsStr.Split('\n');
+                    string[] allUserAgents = buffer.Split('\n');
                     // параллельно очищяем массив от пустых строк
                     List<string> userAgents = new List<string>();
                     foreach (string userAgent in allUserAgents)
@@ -1070,8 +1060,7 @@ namespace Kolokolchik
                     if (fileSettings != null)
                         buffer = fileSettings["Proxies"].ToString();
                     
-                    string tmpStrs = buffer;
-                    string[] proxyAddrSettings = tmpStrs.Split('\n');
+                    string[] proxyAddrSettings = buffer.Split('\n');
                     WebProxy selectedProxy = null;
                     List<WebProxy> allProxies = new List<WebProxy>();
                     foreach (String addrPort in proxyAddrSettings)

@@ -93,8 +93,6 @@ namespace Kolokolchik
 					for (int i = 0; i < nodeList.Count; i++)
 					{
 						node1 = nodeList[i].SelectSingleNode("./name");
-						XmlNode node2 = nodeList[i].SelectSingleNode("./frequency");
-						XmlNode node3 = nodeList[i].SelectSingleNode("./state");
 
 						comboBox_Targets.Items.Add(node1.InnerText);
 					}
@@ -202,37 +200,37 @@ namespace Kolokolchik
 			if (foundNode == null )
 			{
 				//create new XmlNode
-				XmlElement staffElement = SettingsXmlDocument.CreateElement("Target");
+				XmlElement targetElement = SettingsXmlDocument.CreateElement("Target");
 
 				XmlElement nameElem = SettingsXmlDocument.CreateElement("name");
 				nameElem.InnerText = textBox_target_name.Text;
-				staffElement.AppendChild(nameElem);
+				targetElement.AppendChild(nameElem);
 
 				XmlElement URLElem = SettingsXmlDocument.CreateElement("URL");
 				URLElem.InnerText = textBox_URL.Text; 
-				staffElement.AppendChild(URLElem);
+				targetElement.AppendChild(URLElem);
 
 				XmlElement regexprElem = SettingsXmlDocument.CreateElement("regexpr");
 				regexprElem.InnerText = textBox_reg_content.Text; 
-				staffElement.AppendChild(regexprElem);
+				targetElement.AppendChild(regexprElem);
 
 				XmlElement frequencyElem = SettingsXmlDocument.CreateElement("frequency");
 				frequencyElem.InnerText = textBox_freq_min.Text; 
-				staffElement.AppendChild(frequencyElem);
+				targetElement.AppendChild(frequencyElem);
 
 				XmlElement stateElem = SettingsXmlDocument.CreateElement("state");
 				stateElem.InnerText = "Pause"; 
-				staffElement.AppendChild(stateElem);
+				targetElement.AppendChild(stateElem);
 
 				XmlElement lastLaunchTimeElem = SettingsXmlDocument.CreateElement("lastLaunchTime");
 				lastLaunchTimeElem.InnerText = ""; 
-				staffElement.AppendChild(lastLaunchTimeElem);
+				targetElement.AppendChild(lastLaunchTimeElem);
 
 				XmlElement lastTimeFoundEntriesElem = SettingsXmlDocument.CreateElement("lastTimeFoundEntries");
 				lastTimeFoundEntriesElem.InnerText = ""; 
-				staffElement.AppendChild(lastTimeFoundEntriesElem);
+				targetElement.AppendChild(lastTimeFoundEntriesElem);
 
-				root.AppendChild(staffElement);
+				root.AppendChild(targetElement);
 
 				SettingsXmlDocument.Save(f.sourcesFilename);
                 MessageBox.Show("Новая цель создана", "LanceRing", MessageBoxButtons.OK, MessageBoxIcon.Information);
