@@ -157,8 +157,9 @@ namespace Kolokolchik
             {
                 Url = "http://" + Url;
             }
-            string URLBase = new Uri(Url).Scheme + "://"; // схема самой страницы: иначе у https-страниц нет своих ссылок
-            URLBase += new Uri(Url).Authority; // с портом: иначе страницы не на 80-м порту не имеют своих ссылок
+            Uri pageUri = new Uri(Url);
+            string URLBase = pageUri.Scheme + "://"; // схема самой страницы: иначе у https-страниц нет своих ссылок
+            URLBase += pageUri.Authority; // с портом: иначе страницы не на 80-м порту не имеют своих ссылок
             return URLBase;
         }
 
@@ -234,8 +235,6 @@ namespace Kolokolchik
                 {
                     BinaryWriter bw = new BinaryWriter(fs);
                     bw.Write(bytes);
-                    fs.Close();
-                    bw.Close();
                 }
             }
             catch
@@ -291,10 +290,11 @@ namespace Kolokolchik
                         if (!uriSrc.IsAbsoluteUri) uriSrc = new Uri(uriUrlBase, uriSrc);
 
                         fileExt = "";
-                        int posLastDot = Path.GetFileName(uriSrc.AbsolutePath).LastIndexOf("."); // расширение только из имени файла, без хоста и запроса
+                        String imageFileName = Path.GetFileName(uriSrc.AbsolutePath); // расширение только из имени файла, без хоста и запроса
+                        int posLastDot = imageFileName.LastIndexOf(".");
                         if (posLastDot != -1)
                         {
-                            fileExt = CleanFileName(Path.GetFileName(uriSrc.AbsolutePath).Substring(posLastDot));
+                            fileExt = CleanFileName(imageFileName.Substring(posLastDot));
                         }
                         String fullPath2SaveImage = folderName;
                         fullPath2SaveImage += title;
