@@ -532,10 +532,7 @@ namespace Kolokolchik
                     // файл должен существовать на данный момент
                     // т.к. без него мы сюда не попадем
                     if (!System.IO.File.Exists(sourcesFilename))
-                    {
-                        lock (lockerForNumberOfWorkingThreads) numberOfWorkingThreads--;
                         return;
-                    }
                     //
                     // делаем запрос в файл
                     //
@@ -581,10 +578,7 @@ namespace Kolokolchik
                     // файл должен существовать на данный момент
                     // т.к. без него мы сюда не попадем
                     if (!System.IO.File.Exists(sourcesFilename))
-                    {
-                        lock (lockerForNumberOfWorkingThreads) numberOfWorkingThreads--;
                         return;
-                    }
                     //
                     // делаем запрос в файл
                     //
@@ -606,11 +600,6 @@ namespace Kolokolchik
                         double newTime = Math.Ceiling(ts.TotalMinutes);
                         lastLaunchNode.InnerText = newTime.ToString();      
                         SaveXMLMethod();
-                        lock (lockerForNumberOfWorkingThreads)
-                        {
-                            // сообщаем о том что поток отработал
-                            numberOfWorkingThreads--;                        
-                        }
                         return;
                     }
                     // проверяем увеличилось ли число найденных вхождений с предыдущего раза если да - то запускаем звук об этом                         
@@ -632,21 +621,18 @@ namespace Kolokolchik
                     // выводим данные в таблицу результатов
                     this.Invoke(myDelegate, new object[] {URLNode.InnerText, matchedStrings.Count.ToString(),System.DateTime.Now.ToString()});
                 }
-
-                lock (lockerForNumberOfWorkingThreads)
-                {
-                    // сообщаем о том что поток отработал
-                    numberOfWorkingThreads--;
-                }
             }
             catch (Exception e)
             {
                 String MessageParam1 = sourceName;
                 MessageParam1 += " :Исключение в checkTargetNode(...)";
                 MessageBox.Show(e.Message, MessageParam1);
+            }
+            finally
+            {
                 lock (lockerForNumberOfWorkingThreads)
                 {
-                    // поток отработал и при исключении: иначе таймер больше ничего не запустит
+                    // сообщаем о том что поток отработал, как бы он ни закончился (после сообщения об исключении)
                     numberOfWorkingThreads--;
                 }
             }
